@@ -38,9 +38,10 @@ namespace Microsoft.SmallBasic.Library
 
     public static Primitive operator +(Primitive left, Primitive right)
     {
-      if (left.IsNumber && right.IsNumber)
+      double leftNumber, rightNumber;
+      if (left.TryGetNumber(out leftNumber) && right.TryGetNumber(out rightNumber))
       {
-        return left.Number + right.Number;
+        return leftNumber + rightNumber;
       }
       return left.ToString() + right.ToString();
     }
@@ -57,9 +58,10 @@ namespace Microsoft.SmallBasic.Library
 
     public static Primitive operator ==(Primitive left, Primitive right)
     {
-      if (left.IsNumber && right.IsNumber)
+      double leftNumber, rightNumber;
+      if (left.TryGetNumber(out leftNumber) && right.TryGetNumber(out rightNumber))
       {
-        return FromBoolean(left.Number == right.Number);
+        return FromBoolean(leftNumber == rightNumber);
       }
       return FromBoolean(left.ToString() == right.ToString());
     }
@@ -130,17 +132,13 @@ namespace Microsoft.SmallBasic.Library
       get
       {
         double number;
-        return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? number : 0.0;
+        return TryGetNumber(out number) ? number : 0.0;
       }
     }
 
-    private bool IsNumber
+    private bool TryGetNumber(out double number)
     {
-      get
-      {
-        double number;
-        return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
-      }
+      return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
     }
 
     private static Primitive FromBoolean(bool value)
