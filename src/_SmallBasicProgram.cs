@@ -409,16 +409,14 @@ internal sealed class _SmallBasicProgram
         {
           name = Microsoft.SmallBasic.Library.TextWindow.Read();
           Microsoft.SmallBasic.Library.File.WriteContents((Microsoft.SmallBasic.Library.Primitive)"C:\\Users\\drawuser\\Desktop\\LOGFILES\\" + name, "");
-          // Both the width and height lines use the item count of grid, which is the number of row
-          // entries. The loops below walk a square of that size, and the file keeps the same
-          // layout as "save".
-          Microsoft.SmallBasic.Library.File.AppendContents((Microsoft.SmallBasic.Library.Primitive)"C:\\Users\\drawuser\\Desktop\\LOGFILES\\" + name, Microsoft.SmallBasic.Library.Array.GetItemCount(grid));
-          Microsoft.SmallBasic.Library.File.AppendContents((Microsoft.SmallBasic.Library.Primitive)"C:\\Users\\drawuser\\Desktop\\LOGFILES\\" + name, Microsoft.SmallBasic.Library.Array.GetItemCount(grid));
+          // The file keeps the same layout as "save": width, height, then the cells row by row.
+          Microsoft.SmallBasic.Library.File.AppendContents((Microsoft.SmallBasic.Library.Primitive)"C:\\Users\\drawuser\\Desktop\\LOGFILES\\" + name, width);
+          Microsoft.SmallBasic.Library.File.AppendContents((Microsoft.SmallBasic.Library.Primitive)"C:\\Users\\drawuser\\Desktop\\LOGFILES\\" + name, height);
           y = (1.0);
-          while (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((y <= Microsoft.SmallBasic.Library.Array.GetItemCount(grid))))
+          while (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((y <= height)))
           {
             x = (1.0);
-            while (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((x <= Microsoft.SmallBasic.Library.Array.GetItemCount(grid))))
+            while (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((x <= width)))
             {
               Microsoft.SmallBasic.Library.File.AppendContents((Microsoft.SmallBasic.Library.Primitive)"C:\\Users\\drawuser\\Desktop\\LOGFILES\\" + name, Microsoft.SmallBasic.Library.Primitive.GetArrayValue(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(grid, y), x));
               x += (1.0);

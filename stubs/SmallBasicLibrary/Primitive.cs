@@ -119,11 +119,6 @@ namespace Microsoft.SmallBasic.Library
       return new Primitive(null, items);
     }
 
-    internal int ItemCount
-    {
-      get { return items == null ? 0 : items.Count; }
-    }
-
     /// <summary>
     /// The number that the text reads as; other text counts as 0.
     /// </summary>

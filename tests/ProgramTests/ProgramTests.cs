@@ -124,9 +124,9 @@ public sealed class ProgramTests : IDisposable
   }
 
   [Fact]
-  public void ExpSaveWritesASquareOfTheRowCount()
+  public void ExpSaveWritesWidthHeightAndCells()
   {
-    Run("2", "3", "d", "f", "d", "exp_save", "sq");
-    Assert.Equal(new[] { "2", "2", ". ", "# ", ". ", ". " }, SavedLines("sq"));
+    Run("2", "3", "d", "f", "d", "exp_save", "pic");
+    Assert.Equal(new[] { "3", "2", ". ", "# ", ". ", ". ", ". ", ". " }, SavedLines("pic"));
   }
 }
